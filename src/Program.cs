@@ -27,6 +27,7 @@ namespace COConfigUnzip {
                 }
 
                 File.Copy(config_file_path, "./uzCOConfig.bin", overwrite: true);
+                Directory.Delete(tempFolder, true);
 
 
                 return 0;
